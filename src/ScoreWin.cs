@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+public class ScoreWin : MonoBehaviour {
+	
+	public GameObject PilaMonedas;
+	
+	void Start()
+	{
+		StartCoroutine(nextJuego());
+		int dificultad2 = PlayerPrefs.GetInt ("Dificultad");
+		if(dificultad2 == 1)
+		{
+			PilaMonedas.transform.position = new Vector3(transform.position.x, -4.66f, transform.position.z);
+		}
+		else if(dificultad2 == 2)
+		{
+			PilaMonedas.transform.position = new Vector3(transform.position.x, -2.94f, transform.position.z);
+		}
+		else if(dificultad2 >= 3)
+		{
+			PilaMonedas.transform.position = new Vector3(transform.position.x, -0.87f , transform.position.z);
+		}
+	}
+	
+	IEnumerator nextJuego()
+	{
+		string juego = PlayerPrefs.GetString("NextJuego");
+		
+		yield return new WaitForSeconds(2.5f);
+		Application.LoadLevel(juego);
+	}
+}
