@@ -13,9 +13,9 @@ public class MenuButtons : MonoBehaviour {
 	}
 	
 	public void PostTwitter(){
-		GameCenterBK.Instance.postFacebookText("Prueba social sharing");
+		GameCenterBK.Instance.postTwitterText("Prueba social sharing");
 	}
 	public void PostFacebook(){
-		GameCenterBK.Instance.postTwitterText("Prueba social sharing");
+		GameCenterBK.Instance.postFacebookText("Prueba social sharing");
 	}
 }

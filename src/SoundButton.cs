@@ -8,7 +8,7 @@ public class SoundButton : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	sonido = true;
+	sonido = PlayerPrefs.GetInt("Mute") != 1;
 		if(PlayerPrefs.GetInt("Mute")== 1){
 			buttonSoundOff.SetActive(true);
 			buttonSoundOn.SetActive(false);
