@@ -44,12 +44,18 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) { Engine.Remove((GameObject)obj); }
 		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).keep = true; }
 
-		public static T FindObjectOfType<T>() where T : Component {
+		public static T[] FindObjectsOfType<T>() where T : Component {
+			List<T> found = new List<T>();
 			foreach (GameObject g in Engine.scene) {
 				T c = g.GetComponent<T>();
-				if (c != null) return c;
+				if (c != null) found.Add(c);
 			}
-			return null;
+			return found.ToArray();
+		}
+
+		public static T FindObjectOfType<T>() where T : Component {
+			T[] found = FindObjectsOfType<T>();
+			return found.Length > 0 ? found[0] : null;
 		}
 	}
 
@@ -359,11 +365,10 @@ namespace UnityEngine {
 		internal volatile bool isDone;
 
 		public WWW(string url, WWWForm form) {
-			Task.Run(delegate {
+			new HttpClient().PostAsync(url, new FormUrlEncodedContent(form.fields)).ContinueWith(delegate(Task<HttpResponseMessage> t) {
 				try {
-					HttpResponseMessage r = new HttpClient().PostAsync(url, new FormUrlEncodedContent(form.fields)).Result;
-					r.EnsureSuccessStatusCode();
-					text = r.Content.ReadAsStringAsync().Result;
+					t.Result.EnsureSuccessStatusCode();
+					text = t.Result.Content.ReadAsStringAsync().Result;
 				} catch (Exception e) {
 					error = e.GetBaseException().Message;
 				}

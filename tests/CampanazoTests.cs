@@ -1,0 +1,40 @@
+using System;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class CampanazoTests {
+
+	[Fact]
+	public void Campanazo_DescargaLasHorasSuenaYElBotonProgramaLosAvisos () {
+		DateTime ahora = DateTime.Now;
+		string pasada = ahora.AddMinutes(-1).ToString("HH:mm"), futura = ahora.AddMinutes(3).ToString("HH:mm");
+		TcpListener servidor = PromoServer.Iniciar(0, new[] { futura, pasada, pasada });
+		Juego.Abre("MenuPrincipal", 0, "http://" + servidor.LocalEndpoint);
+		WebServiceConnection ws = UnityEngine.Object.FindObjectOfType<WebServiceConnection>();
+		AudioSource campanazo = AudioManager.Instance.campanazo;
+		for (int i = 0; i < 500 && !campanazo.isPlaying; i++) {
+			Juego.Frames(1);
+			Thread.Sleep(10);
+		}
+		servidor.Stop();
+		Assert.Equal(ahora.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("UltimaDescarga"));
+		Assert.Equal(new[] { futura, pasada, pasada }, PlayerPrefsX.GetStringArray("HorasPromo"));
+		Assert.True(campanazo.isPlaying && ws.campanaAnim.loop && ws.campanaAnim.isPlaying);
+
+		ws.ActivarCancelar();
+		Assert.Equal("boton_cam_on_press", ws.boton.spriteName);
+		Assert.Single(AndroidNotificationManager.instance.scheduled);
+		ws.ActivarCancelar();
+		Assert.Equal("boton_cam_on_normal", ws.boton.spriteName);
+		Assert.Empty(AndroidNotificationManager.instance.scheduled);
+
+		Input.keysDown.Add(KeyCode.D);
+		Juego.Frames(1);
+		Assert.False(campanazo.isPlaying || ws.campanaAnim.loop);
+		Input.keysDown.Add(KeyCode.A);
+		Juego.Frames(1);
+		Assert.True(campanazo.isPlaying && ws.campanaAnim.loop);
+	}
+}
