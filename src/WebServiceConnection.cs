@@ -122,6 +122,7 @@ public class WebServiceConnection : MonoBehaviour {
 			}
 
 			//Guardar arreglo en Prefs:
+			Array.Resize(ref horasPromo, promoIndex);
 			PlayerPrefsX.SetStringArray("HorasPromo", horasPromo);
 
 		}

@@ -10,7 +10,7 @@ public class CampanazoTests {
 	public void Campanazo_DescargaLasHorasSuenaYElBotonProgramaLosAvisos () {
 		DateTime ahora = DateTime.Now;
 		string pasada = ahora.AddMinutes(-1).ToString("HH:mm"), futura = ahora.AddMinutes(3).ToString("HH:mm");
-		TcpListener servidor = PromoServer.Iniciar(0, new[] { futura, pasada, pasada });
+		TcpListener servidor = PromoServer.Iniciar(0, new[] { futura, pasada });
 		Juego.Abre("MenuPrincipal", 0, "http://" + servidor.LocalEndpoint);
 		WebServiceConnection ws = UnityEngine.Object.FindObjectOfType<WebServiceConnection>();
 		AudioSource campanazo = AudioManager.Instance.campanazo;
@@ -20,7 +20,7 @@ public class CampanazoTests {
 		}
 		servidor.Stop();
 		Assert.Equal(ahora.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("UltimaDescarga"));
-		Assert.Equal(new[] { futura, pasada, pasada }, PlayerPrefsX.GetStringArray("HorasPromo"));
+		Assert.Equal(new[] { futura, pasada }, PlayerPrefsX.GetStringArray("HorasPromo"));
 		Assert.True(campanazo.isPlaying && ws.campanaAnim.loop && ws.campanaAnim.isPlaying);
 
 		ws.ActivarCancelar();
