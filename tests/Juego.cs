@@ -12,9 +12,9 @@ static class Juego {
 	public static readonly string[] Minis = { "Hamburguesa", "Decorar", "Cambio", "Stack", "Wings", "Cervezas", "Ecualizador" };
 
 	// From Splash to the menu, then to the scene asked for, at that difficulty; its Start has run.
-	// The promo download goes to the proxy given: by default a closed port here, so it fails.
-	public static void Abre (string escena, int dificultad = 0, string proxy = "http://127.0.0.1:9") {
-		HttpClient.DefaultProxy = new WebProxy(proxy);
+	// The promo download goes to a closed port here, so it fails.
+	public static void Abre (string escena, int dificultad = 0) {
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
 		Engine.Reset();
 		Escenas.Registrar();
 		Application.LoadLevel("Splash");
