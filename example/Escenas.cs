@@ -54,7 +54,6 @@ public static class Escenas {
 		foreach (FieldInfo f in typeof(AudioManager).GetFields())
 			if (f.FieldType == typeof(AudioSource)) f.SetValue(am, audio.AddComponent<AudioSource>());
 		am.menuSong.playOnAwake = true;
-		am.menuSong.loop = true;
 		new GameObject("GameCenterBK").AddComponent<GameCenterBK>();
 	}
 

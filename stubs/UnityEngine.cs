@@ -172,7 +172,6 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	// Kept as Euler angles: the game only turns things about z.
@@ -216,7 +215,7 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		public bool playOnAwake, loop, isPlaying;
+		public bool playOnAwake, isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		void Awake() { if (playOnAwake) Play(); }
@@ -249,8 +248,7 @@ namespace UnityEngine {
 	}
 
 	public struct Ray {
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		public Vector3 origin;
 	}
 
 	public struct RaycastHit2D {
@@ -283,7 +281,7 @@ namespace UnityEngine {
 	// Screen and world coordinates are the same.
 	public class Camera : Behaviour {
 		public static Camera main = new Camera();
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, new Vector3(0, 0, 1)); }
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray { origin = position }; }
 	}
 
 	public static class Mathf {
