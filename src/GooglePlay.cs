@@ -7,9 +7,7 @@ public class GooglePlay : MonoBehaviour {
 
     void Awake(){
         Debug.Log("GooglePlayManager State  -> " + GooglePlayConnection.state);
-        if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
-            GooglePlayConnection.instance.disconnect();
-        } else {
+        if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
             GooglePlayConnection.instance.connect();
         }
         

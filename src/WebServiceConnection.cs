@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 public class WebServiceConnection : MonoBehaviour {
 
@@ -42,9 +43,9 @@ public class WebServiceConnection : MonoBehaviour {
 		horasPromo = new string[3];
 		promoIndex = 0;
 
-		fecha = System.DateTime.Now.ToString().Substring(6, 4) + "-" +
-				System.DateTime.Now.ToString().Substring(0,2)  + "-" +
-				System.DateTime.Now.ToString().Substring(3,2);
+		fecha = System.DateTime.Now.ToString(CultureInfo.InvariantCulture).Substring(6, 4) + "-" +
+				System.DateTime.Now.ToString(CultureInfo.InvariantCulture).Substring(0,2)  + "-" +
+				System.DateTime.Now.ToString(CultureInfo.InvariantCulture).Substring(3,2);
 
 		MakeConnection ();
 	}
@@ -91,7 +92,7 @@ public class WebServiceConnection : MonoBehaviour {
 	IEnumerator GetResult() {
 
 		//OBTIENE HORA ACTUAL
-		hora = System.DateTime.Now.ToString().Substring(11, 5);
+		hora = System.DateTime.Now.ToString(CultureInfo.InvariantCulture).Substring(11, 5);
 
 		//REALIZA CONSULTA AL WS
 		respuesta = new WWW (urlService, form);
@@ -161,7 +162,7 @@ public class WebServiceConnection : MonoBehaviour {
 			CancelarNotificacionesLocales();
 
 			//OBTIENE HORA ACTUAL
-			hora = System.DateTime.Now.ToString().Substring(11, 5);
+			hora = System.DateTime.Now.ToString(CultureInfo.InvariantCulture).Substring(11, 5);
 
 			string[] horasConda = PlayerPrefsX.GetStringArray ("HorasPromo");
 
@@ -208,7 +209,7 @@ public class WebServiceConnection : MonoBehaviour {
 		if (PlayerPrefs.GetString ("UltimaDescarga").Equals (fecha)) {
 
 			//OBTIENE HORA ACTUAL
-			hora = System.DateTime.Now.ToString().Substring(11, 5);
+			hora = System.DateTime.Now.ToString(CultureInfo.InvariantCulture).Substring(11, 5);
 			
 			
 			string[] horasCheck = PlayerPrefsX.GetStringArray("HorasPromo");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -10,6 +11,11 @@ public class CampanazoTests {
 
 	[Fact]
 	public void Campanazo_DescargaLasHorasSuenaYElBotonProgramaLosAvisos () {
+		// A phone whose culture shows the day first, without leading zeros, and 12-hour time.
+		CultureInfo telefono = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		telefono.DateTimeFormat.ShortDatePattern = "d/M/yyyy";
+		telefono.DateTimeFormat.LongTimePattern = "h:mm:ss tt";
+		CultureInfo.CurrentCulture = telefono;
 		Juego.Abre("MenuPrincipal");
 		WebServiceConnection ws = UnityEngine.Object.FindObjectOfType<WebServiceConnection>();
 		AudioSource campanazo = AudioManager.Instance.campanazo;

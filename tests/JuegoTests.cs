@@ -187,6 +187,9 @@ public class JuegoTests {
 	public void GooglePlay_ConectaEnElMenuYLosBotonesMuestranLasTablas () {
 		Juego.Abre("MenuPrincipal");
 		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
+		Application.LoadLevel("MenuPrincipal");
+		Juego.Frames(1);
+		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
 		GameObject.Find("Leaderboard").GetComponent<ShowGameC>().showGame();
 		Assert.Equal("leaderboard", Social.shown);
 		GameObject.Find("Logros").GetComponent<ShowGameC>().showGame();
