@@ -9,7 +9,6 @@ public class GooglePlayConnection {
 	public static GPConnectionState state;
 	public static GooglePlayConnection instance = new GooglePlayConnection();
 	public void connect() { state = GPConnectionState.STATE_CONNECTED; Debug.Log("Google Play: connected"); }
-	public void disconnect() { state = GPConnectionState.STATE_DISCONNECTED; Debug.Log("Google Play: disconnected"); }
 }
 
 public class GooglePlayManager {
