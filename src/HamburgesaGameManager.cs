@@ -41,13 +41,11 @@ public static class getBehaviour {
 
     public static float GetTiempoDeInicioDeQuemado(int min, int max) {
 
-        int TiempoMax = UnityEngine.Random.Range(min, max);
-        return TiempoMax;
+        return UnityEngine.Random.Range(min, max);
     }
 
     public static float GetTiempoDeQuemado(int time) {
-        int Time = time;
-        return Time;
+        return time;
     }
 
 
