@@ -8,16 +8,16 @@ public class ScoreWin : MonoBehaviour {
 	void Start()
 	{
 		StartCoroutine(nextJuego());
-		int dificultad2 = PlayerPrefs.GetInt ("Dificultad");
-		if(dificultad2 == 1)
+		int dificultad = PlayerPrefs.GetInt ("Dificultad");
+		if(dificultad == 1)
 		{
 			PilaMonedas.transform.position = new Vector3(transform.position.x, -4.66f, transform.position.z);
 		}
-		else if(dificultad2 == 2)
+		else if(dificultad == 2)
 		{
 			PilaMonedas.transform.position = new Vector3(transform.position.x, -2.94f, transform.position.z);
 		}
-		else if(dificultad2 >= 3)
+		else if(dificultad >= 3)
 		{
 			PilaMonedas.transform.position = new Vector3(transform.position.x, -0.87f , transform.position.z);
 		}
